@@ -1,0 +1,28 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using EadTermProject.Models;
+
+namespace EadTermProject.Controllers
+{
+    public class StudentController : Controller
+    {
+        // GET: /Student/
+        public ActionResult Index()
+        {
+            int id = (int)Session["i"];
+            ViewBag.title = "Student";
+            ViewBag.Classes = ClassRepository.SClasses(id);
+            return View(UserRepository.getUser(id));
+        }
+
+        public ActionResult Class(int Id)
+        {
+            ViewBag.Class = ClassRepository.Class(Id);
+            int id = (int)Session["i"];
+            Session["Class"] = Id;
+            ViewBag.Classes = ClassRepository.SClasses(id);
+            return View(UserRepository.getUser(id));
+        }
+    }
+}

@@ -1,0 +1,105 @@
+namespace EadTermProject.Controllers
+{
+    using EadTermProject.Models;
+    using System.Web.Mvc;
+
+    public class TeacherController : Controller
+    {
+        // GET: Teacher
+        public ActionResult Index()
+        {
+            int Id = (int)Session["i"];
+            ViewBag.title = "Teacher";
+            ViewBag.Classes = ClassRepository.TClasses(Id);
+            return View(UserRepository.getUser(Id));
+        }
+
+        public ActionResult Class(int Id)
+        {
+            ViewBag.Class = ClassRepository.Class(Id);
+            int UserId = (int)Session["i"];
+            Session["Class"] = Id;
+            ViewBag.Classes = ClassRepository.TClasses(UserId);
+            ViewBag.Member = EnrollmentRepository.NotMember(UserId);
+
+            return View(UserRepository.getUser(UserId));
+        }
+
+        public ActionResult AddClass()
+        {
+            int Id = (int)Session["i"];
+            return View(UserRepository.getUser(Id));
+        }
+
+        public ActionResult Add(int Id)
+        {
+            int UserId = (int)Session["i"];
+            int cId = (int)Session["Class"];
+            EnrollmentRepository.Add(Id, cId);
+            return RedirectToAction("AddMember", "Teacher");
+        }
+
+        public ActionResult AddMember()
+        {
+            int Id = (int)Session["i"];
+            ViewBag.Users = UserRepository.getAll();
+
+            return View(UserRepository.getUser(Id));
+        }
+
+        public ActionResult Remove(int Id)
+        {
+            int UserId = (int)Session["i"];
+            int cId = (int)Session["Class"];
+            EnrollmentRepository.Remove(Id, cId);
+            return Redirect("/Teacher/Class?Id=" + cId.ToString());
+        }
+
+        public ActionResult SaveClass(Class c)
+        {
+            int UserId = (int)Session["i"];
+            c.CreaterId = UserId;
+            ClassRepository.AddClass(c);
+            return View(UserRepository.getUser(UserId));
+
+
+        }
+
+        public ActionResult Post(Post p)
+        {
+            int UserId = (int)Session["i"];
+            p.ClassId = (int)Session["Class"];
+            p.UserId = UserId;
+            p.DateTime = System.DateTime.Now;
+            p.Name = Request.Files[0].FileName;
+            p.Count = Request.Files.Count;
+            try
+            {
+                PostRepository.Post(p);
+                Post found = PostRepository.Find(p);
+
+                if (Request.Files.Count > 0)
+                {
+                    int count = Request.Files.Count;
+                    while (count > 0)
+                    {
+                        --count;
+                        var file = Request.Files[count];
+
+                        var pathString = Server.MapPath("~\\Content\\Posts\\Post_" + found.Id + "_" + count);
+
+                        System.IO.Directory.CreateDirectory(pathString);
+
+                        pathString = System.IO.Path.Combine(pathString, System.IO.Path.GetFileName(file.FileName));
+                        file.SaveAs(pathString);
+                    }
+                }
+            }
+            catch (System.Exception e)
+            {
+                TempData["Message"] = "ERROR:" + e.Message.ToString();
+            }
+            return Redirect("/Teacher/Class?Id=" + p.ClassId);
+        }
+    }
+}
