@@ -1,0 +1,21 @@
+namespace EadTermProject.Models
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    public class PostRepository
+    {
+        private static SystemDataContext ctx = new SystemDataContext();
+
+        public static void Post(Post p)
+        {
+            ctx.Posts.InsertOnSubmit(p);
+            ctx.SubmitChanges();
+        }
+
+        public static Post Find(Post p)
+        {
+            return ctx.Posts.First(a => a.Id == p.Id);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+#!/bin/bash
+# End-to-end tests through the site as site.sh starts it: curl with a cookie jar a user, on new users each run.
+cd "$(dirname "$0")/.."
+./site.sh > /dev/null || exit 1
+trap './site.sh stop' EXIT
+U=http://127.0.0.1:8089 T=$(mktemp -d) N=$$$RANDOM passed=0 failed=0
+for i in $(seq 60); do curl -sf -o /dev/null $U/ && break; sleep 2; done
+
+# get JAR PATH [CURL ARGS]: the page at the end of the redirects, for the user whose cookies are in JAR
+get() { curl -s -L -b $T/$1 -c $T/$1 "${@:3}" "$U$2"; }
+# signup NAME ROLE: a new user NAME$N, email NAME$N@test, password pw, with a picture
+signup() {
+    echo "picture of $1$N" > $T/pic
+    get $1 /Home/Save -F UserName=$1$N -F Email=$1$N@test -F Password=pw -F Role=$2 -F Dob=2000-01-31 -F Gender=Female -F Picture=@$T/pic
+}
+signin() { get $1 /Home/Login -d "Email=$1$N@test&Password=${2:-pw}"; }
+t() { if "$@"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi; }
+
+home() { get guest / | grep -q '<h1>Class site' && [ -s src/App_Data/EadTermProject.db ]; }
+
+t home
+echo "$passed passed, $failed failed"
+[ $failed = 0 ]
