@@ -4,7 +4,6 @@ cd "$(dirname "$0")/.."
 ./site.sh > /dev/null || exit 1
 trap './site.sh stop' EXIT
 U=http://127.0.0.1:8089 T=$(mktemp -d) N=$$$RANDOM passed=0 failed=0
-for i in $(seq 60); do curl -sf -o /dev/null $U/ && break; sleep 2; done
 
 # get JAR PATH [CURL ARGS]: the page at the end of the redirects, for the user whose cookies are in JAR
 get() { curl -s -L -b $T/$1 -c $T/$1 "${@:3}" "$U$2"; }
@@ -13,11 +12,20 @@ signup() {
     echo "picture of $1$N" > $T/pic
     get $1 /Home/Save -F UserName=$1$N -F Email=$1$N@test -F Password=pw -F Role=$2 -F Dob=2000-01-31 -F Gender=Female -F Picture=@$T/pic
 }
-signin() { get $1 /Home/Login -d "Email=$1$N@test&Password=${2:-pw}"; }
+signin() { get $1 /Home/Login -d "Email=$1$N@test&Password=${2:-pw}" "${@:3}"; }
 t() { if "$@"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi; }
 
 home() { get guest / | grep -q '<h1>Class site' && [ -s src/App_Data/EadTermProject.db ]; }
 
+sign_up_in_out() {
+    signup ann Student | grep -q 'waits for an admin' && grep -rq "picture of ann$N" src/Images/Profile &&
+        [ "$(signin ann pw -o /dev/null -w '%{url_effective}')" = $U/Student ] && get ann /Home/LogOut | grep -q '<h1>Class site'
+}
+
+wrong_password() { signin ann bad | grep -q 'Invalid Email or Password'; }
+
 t home
+t sign_up_in_out
+t wrong_password
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]

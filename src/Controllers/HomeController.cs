@@ -108,7 +108,7 @@ namespace EadTermProject.Controllers
                 {
                     var file = Request.Files[0];
 
-                    file.SaveAs(Server.MapPath("~\\Images\\Profile\\" + "ProfileImg_" + obj.Id));
+                    file.SaveAs(Server.MapPath("~/Images/Profile/" + "ProfileImg_" + obj.Id));
                 }
                 if (obj.Role == "Student" && obj.Status == "Active")
                 {
