@@ -24,8 +24,17 @@ sign_up_in_out() {
 
 wrong_password() { signin ann bad | grep -q 'Invalid Email or Password'; }
 
+admin_switches_status() {
+    signup boss Admin > /dev/null; signup bob Student > /dev/null
+    id=$(signin boss | grep "<td>bob$N@test</td>" | grep -o 'Id=[0-9]*')
+    get boss /Admin | grep "bob$N@test" | grep -q '<td>Block</td>' &&
+        get boss /Admin/ChangeStatus?$id | grep "bob$N@test" | grep -q '<td>Active</td>' &&
+        get boss /Admin/ChangeStatus?$id | grep "bob$N@test" | grep -q '<td>Block</td>'
+}
+
 t home
 t sign_up_in_out
 t wrong_password
+t admin_switches_status
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
