@@ -32,9 +32,26 @@ admin_switches_status() {
         get boss /Admin/ChangeStatus?$id | grep "bob$N@test" | grep -q '<td>Block</td>'
 }
 
+teacher_class_members_post() {
+    signup tess Teacher > /dev/null; signup sue Student > /dev/null; signup sam Student > /dev/null; signin tess > /dev/null
+    get tess /Teacher/SaveClass -d "Name=Art$N" | grep -q 'Class made' || return 1
+    class=$(get tess /Teacher | grep "Art$N" | grep -o 'Id=[0-9]*')
+    get tess /Teacher/Class?$class | grep -q "<h1>Art$N</h1>" || return 1
+    for u in sue sam; do get tess /Teacher/Add?$(get tess /Teacher/AddMember | grep "$u$N " | grep -o 'Id=[0-9]*') > /dev/null; done
+    get tess /Teacher/Class?$class | grep -q "sam$N" || return 1
+    get tess /Teacher/Remove?$(get tess /Teacher/Class?$class | grep "sam$N" | grep -o 'Id=[0-9]*') > $T/page
+    echo "notes $N" > "$T/notes $N.txt"
+    link=$(get tess /Teacher/Post -F "file=@$T/notes $N.txt" | grep "notes $N.txt</a>" | grep -o '/Content/[^"]*')
+    grep -q "sue$N" $T/page && ! grep -q "sam$N" $T/page && [ "$(get tess "$link")" = "notes $N" ]
+}
+
+post_without_file() { [[ $(get tess /Teacher/Post -F 'file=@/dev/null;filename=') == *"<h1>Art$N</h1>"*"<p>ERROR:"* ]]; }
+
 t home
 t sign_up_in_out
 t wrong_password
 t admin_switches_status
+t teacher_class_members_post
+t post_without_file
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]

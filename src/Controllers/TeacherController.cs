@@ -20,7 +20,7 @@ namespace EadTermProject.Controllers
             int UserId = (int)Session["i"];
             Session["Class"] = Id;
             ViewBag.Classes = ClassRepository.TClasses(UserId);
-            ViewBag.Member = EnrollmentRepository.NotMember(UserId);
+            ViewBag.Member = EnrollmentRepository.NotMember(Id);
 
             return View(UserRepository.getUser(UserId));
         }
@@ -86,7 +86,7 @@ namespace EadTermProject.Controllers
                         --count;
                         var file = Request.Files[count];
 
-                        var pathString = Server.MapPath("~\\Content\\Posts\\Post_" + found.Id + "_" + count);
+                        var pathString = Server.MapPath("~/Content/Posts/Post_" + found.Id + "_" + count);
 
                         System.IO.Directory.CreateDirectory(pathString);
 

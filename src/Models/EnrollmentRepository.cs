@@ -13,7 +13,7 @@ namespace EadTermProject.Models
             var E = from a in ctx.Enrollments
                     select a;
             var users = from a in E
-                        where a.ClassId != Id
+                        where a.ClassId == Id
                         select a;
             foreach (var e in users)
             {

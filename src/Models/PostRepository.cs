@@ -17,5 +17,10 @@ namespace EadTermProject.Models
         {
             return ctx.Posts.First(a => a.Id == p.Id);
         }
+
+        public static List<Post> ClassPosts(int ClassId)
+        {
+            return ctx.Posts.Where(a => a.ClassId == ClassId).ToList();
+        }
     }
 }
