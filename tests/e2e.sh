@@ -47,11 +47,17 @@ teacher_class_members_post() {
 
 post_without_file() { [[ $(get tess /Teacher/Post -F 'file=@/dev/null;filename=') == *"<h1>Art$N</h1>"*"<p>ERROR:"* ]]; }
 
+student_classes() {
+    signin sue | grep -q "Art$N</a>" && get sue /Student/Class?$class | grep -q "notes $N.txt</a>" &&
+        signin sam > $T/page && grep -q "<h1>Student: sam$N</h1>" $T/page && ! grep -q '<li>' $T/page
+}
+
 t home
 t sign_up_in_out
 t wrong_password
 t admin_switches_status
 t teacher_class_members_post
 t post_without_file
+t student_classes
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
