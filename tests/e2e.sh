@@ -1,5 +1,5 @@
 #!/bin/bash
-# End-to-end tests through the site as site.sh starts it: curl with a cookie jar a user, on new users each run.
+# End-to-end tests through the site as site.sh starts it: curl with a cookie jar per user, on new users each run.
 cd "$(dirname "$0")/.."
 ./site.sh > /dev/null || exit 1
 trap './site.sh stop' EXIT
