@@ -7,6 +7,12 @@ namespace EadTermProject.Controllers
 {
     public class AdminController : Controller
     {
+        // Only a signed-in Admin reaches these pages; anyone else goes to sign in.
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if ((string)Session["Role"] != "Admin") filterContext.Result = RedirectToAction("SignIn", "Home");
+        }
+
         // GET: Admin
         public ActionResult Index()
         {

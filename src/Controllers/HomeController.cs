@@ -47,13 +47,14 @@ namespace EadTermProject.Controllers
             {
                  obj = myDb.Users.First(a => a.Email == Email && a.Password == Password);
             }
-            catch
+            catch (InvalidOperationException)
             {
                 obj = null;
             }
 
-            if (obj != null)
+            if (obj != null && obj.Status == "Active")
             {
+                Session["Role"] = obj.Role;
                 if(obj.Role== "Student")
                 {
                     Session["i"] = obj.Id;
@@ -82,6 +83,7 @@ namespace EadTermProject.Controllers
         public ActionResult LogOut()
         {
             Session["i"] = 0;
+            Session["Role"] = null;
             return RedirectToAction("Index", "Home");
         }
 

@@ -7,6 +7,12 @@ namespace EadTermProject.Controllers
 {
     public class StudentController : Controller
     {
+        // Only a signed-in Student reaches these pages; anyone else goes to sign in.
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if ((string)Session["Role"] != "Student") filterContext.Result = RedirectToAction("SignIn", "Home");
+        }
+
         // GET: /Student/
         public ActionResult Index()
         {

@@ -5,6 +5,12 @@ namespace EadTermProject.Controllers
 
     public class TeacherController : Controller
     {
+        // Only a signed-in Teacher reaches these pages; anyone else goes to sign in.
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if ((string)Session["Role"] != "Teacher") filterContext.Result = RedirectToAction("SignIn", "Home");
+        }
+
         // GET: Teacher
         public ActionResult Index()
         {
@@ -18,6 +24,7 @@ namespace EadTermProject.Controllers
         {
             ViewBag.Class = ClassRepository.Class(Id);
             int UserId = (int)Session["i"];
+            if (ViewBag.Class.CreaterId != UserId) return RedirectToAction("Index", "Teacher");
             Session["Class"] = Id;
             ViewBag.Classes = ClassRepository.TClasses(UserId);
             ViewBag.Member = EnrollmentRepository.NotMember(Id);
@@ -71,7 +78,7 @@ namespace EadTermProject.Controllers
             p.ClassId = (int)Session["Class"];
             p.UserId = UserId;
             p.DateTime = System.DateTime.Now;
-            p.Name = Request.Files[0].FileName;
+            p.Name = Request.Files.Count > 0 ? Request.Files[0].FileName : null;
             p.Count = Request.Files.Count;
             try
             {

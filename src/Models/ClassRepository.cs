@@ -6,7 +6,7 @@ namespace EadTermProject.Models
 
     public class ClassRepository
     {
-        private static SystemDataContext ctx = new SystemDataContext();
+        private static SystemDataContext ctx { get { return SystemDataContext.Current; } }
 
         public static List<Class> TClasses(int Id)
         {

@@ -5,7 +5,7 @@ namespace EadTermProject.Models
 
     public class PostRepository
     {
-        private static SystemDataContext ctx = new SystemDataContext();
+        private static SystemDataContext ctx { get { return SystemDataContext.Current; } }
 
         public static void Post(Post p)
         {

@@ -10,6 +10,16 @@ namespace EadTermProject.Models
         {
         }
 
+        // One context a request: a DataContext must not be shared between requests running at once.
+        public static SystemDataContext Current
+        {
+            get
+            {
+                var items = System.Web.HttpContext.Current.Items;
+                return (SystemDataContext)(items["SystemDataContext"] ?? (items["SystemDataContext"] = new SystemDataContext()));
+            }
+        }
+
         public Table<User> Users { get { return GetTable<User>(); } }
 
         public Table<Class> Classes { get { return GetTable<Class>(); } }
