@@ -16,7 +16,7 @@ namespace EadTermProject.Controllers
         // GET: Admin
         public ActionResult Index()
         {
-            int id = (int)Session["i"];
+            int id = (int)Session["UserId"];
             ViewBag.Users = UserRepository.getAll();
             return View(UserRepository.getUser(id));
         }

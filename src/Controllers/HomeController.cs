@@ -57,17 +57,17 @@ namespace EadTermProject.Controllers
                 Session["Role"] = obj.Role;
                 if(obj.Role== "Student")
                 {
-                    Session["i"] = obj.Id;
+                    Session["UserId"] = obj.Id;
                     return RedirectToAction("Index", "Student");
                 }
                 else if (obj.Role == "Teacher")
                 {
-                    Session["i"] = obj.Id;
+                    Session["UserId"] = obj.Id;
                     return RedirectToAction("Index", "Teacher");
                 }
                 else if (obj.Role == "Admin")
                 {
-                    Session["i"] = obj.Id;
+                    Session["UserId"] = obj.Id;
                     return RedirectToAction("Index", "Admin");
                 }
             }
@@ -82,7 +82,7 @@ namespace EadTermProject.Controllers
 
         public ActionResult LogOut()
         {
-            Session["i"] = 0;
+            Session["UserId"] = 0;
             Session["Role"] = null;
             return RedirectToAction("Index", "Home");
         }
@@ -114,7 +114,7 @@ namespace EadTermProject.Controllers
                 }
                 if (obj.Role == "Student" && obj.Status == "Active")
                 {
-                    Session["i"] = obj.Id;
+                    Session["UserId"] = obj.Id;
                     return RedirectToAction("Index", "Student");
                 }
                 else if (obj.Role == "Teacher" && obj.Status == "Active")

@@ -16,7 +16,7 @@ namespace EadTermProject.Controllers
         // GET: /Student/
         public ActionResult Index()
         {
-            int id = (int)Session["i"];
+            int id = (int)Session["UserId"];
             ViewBag.title = "Student";
             ViewBag.Classes = ClassRepository.SClasses(id);
             return View(UserRepository.getUser(id));
@@ -25,7 +25,7 @@ namespace EadTermProject.Controllers
         public ActionResult Class(int Id)
         {
             ViewBag.Class = ClassRepository.Class(Id);
-            int id = (int)Session["i"];
+            int id = (int)Session["UserId"];
             Session["Class"] = Id;
             ViewBag.Classes = ClassRepository.SClasses(id);
             return View(UserRepository.getUser(id));

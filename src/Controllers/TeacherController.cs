@@ -14,7 +14,7 @@ namespace EadTermProject.Controllers
         // GET: Teacher
         public ActionResult Index()
         {
-            int Id = (int)Session["i"];
+            int Id = (int)Session["UserId"];
             ViewBag.title = "Teacher";
             ViewBag.Classes = ClassRepository.TClasses(Id);
             return View(UserRepository.getUser(Id));
@@ -23,7 +23,7 @@ namespace EadTermProject.Controllers
         public ActionResult Class(int Id)
         {
             ViewBag.Class = ClassRepository.Class(Id);
-            int UserId = (int)Session["i"];
+            int UserId = (int)Session["UserId"];
             if (ViewBag.Class.CreaterId != UserId) return RedirectToAction("Index", "Teacher");
             Session["Class"] = Id;
             ViewBag.Classes = ClassRepository.TClasses(UserId);
@@ -34,13 +34,13 @@ namespace EadTermProject.Controllers
 
         public ActionResult AddClass()
         {
-            int Id = (int)Session["i"];
+            int Id = (int)Session["UserId"];
             return View(UserRepository.getUser(Id));
         }
 
         public ActionResult Add(int Id)
         {
-            int UserId = (int)Session["i"];
+            int UserId = (int)Session["UserId"];
             int cId = (int)Session["Class"];
             EnrollmentRepository.Add(Id, cId);
             return RedirectToAction("AddMember", "Teacher");
@@ -48,7 +48,7 @@ namespace EadTermProject.Controllers
 
         public ActionResult AddMember()
         {
-            int Id = (int)Session["i"];
+            int Id = (int)Session["UserId"];
             ViewBag.Users = UserRepository.getAll();
 
             return View(UserRepository.getUser(Id));
@@ -56,7 +56,7 @@ namespace EadTermProject.Controllers
 
         public ActionResult Remove(int Id)
         {
-            int UserId = (int)Session["i"];
+            int UserId = (int)Session["UserId"];
             int cId = (int)Session["Class"];
             EnrollmentRepository.Remove(Id, cId);
             return Redirect("/Teacher/Class?Id=" + cId.ToString());
@@ -64,7 +64,7 @@ namespace EadTermProject.Controllers
 
         public ActionResult SaveClass(Class c)
         {
-            int UserId = (int)Session["i"];
+            int UserId = (int)Session["UserId"];
             c.CreaterId = UserId;
             ClassRepository.AddClass(c);
             return View(UserRepository.getUser(UserId));
@@ -74,7 +74,7 @@ namespace EadTermProject.Controllers
 
         public ActionResult Post(Post p)
         {
-            int UserId = (int)Session["i"];
+            int UserId = (int)Session["UserId"];
             p.ClassId = (int)Session["Class"];
             p.UserId = UserId;
             p.DateTime = System.DateTime.Now;
