@@ -27,7 +27,7 @@ namespace EadTermProject.Controllers
             if (ViewBag.Class.CreaterId != UserId) return RedirectToAction("Index", "Teacher");
             Session["Class"] = Id;
             ViewBag.Classes = ClassRepository.TClasses(UserId);
-            ViewBag.Member = EnrollmentRepository.NotMember(Id);
+            ViewBag.Member = EnrollmentRepository.Members(Id);
 
             return View(UserRepository.getUser(UserId));
         }

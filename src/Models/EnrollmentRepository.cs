@@ -7,7 +7,7 @@ namespace EadTermProject.Models
     {
         private static SystemDataContext ctx { get { return SystemDataContext.Current; } }
 
-        public static List<User> NotMember(int Id)
+        public static List<User> Members(int Id)
         {
             List<User> found = new List<User>();
             var E = from a in ctx.Enrollments
