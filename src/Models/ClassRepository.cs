@@ -10,28 +10,21 @@ namespace EadTermProject.Models
 
         public static List<Class> TClasses(int Id)
         {
-            var T = from a in ctx.Classes
-                    select a;
-            var TClasses = from a in T
+            var TClasses = from a in ctx.Classes
                            where a.CreaterId == Id
                            select a;
-            List<Class> found = null;
-            found = TClasses.ToList();
-            return found;
+            return TClasses.ToList();
         }
 
         public static List<Class> SClasses(int Id)
         {
             List<Class> found = new List<Class>();
-            var E = from a in ctx.Enrollments
-                    select a;
-            var SClasses = from a in E
-                           where a.UserId == Id
-                           select a;
-            foreach (var e in SClasses)
+            var enrollments = from a in ctx.Enrollments
+                              where a.UserId == Id
+                              select a;
+            foreach (var e in enrollments)
             {
-                Class c = null;
-                c = ctx.Classes.First(a => a.Id == e.ClassId);
+                Class c = ctx.Classes.First(a => a.Id == e.ClassId);
                 if (c != null)
                 {
                     found.Add(c);

@@ -10,12 +10,10 @@ namespace EadTermProject.Models
         public static List<User> Members(int Id)
         {
             List<User> found = new List<User>();
-            var E = from a in ctx.Enrollments
-                    select a;
-            var users = from a in E
-                        where a.ClassId == Id
-                        select a;
-            foreach (var e in users)
+            var enrollments = from a in ctx.Enrollments
+                              where a.ClassId == Id
+                              select a;
+            foreach (var e in enrollments)
             {
                 found.Add(UserRepository.getUser(e.UserId));
             }
