@@ -42,7 +42,7 @@ namespace EadTermProject.Controllers
         public ActionResult Login(string Email, string Password)
         {
             SystemDataContext myDb = new SystemDataContext();
-            var obj = new User();
+            User obj;
             try
             {
                  obj = myDb.Users.First(a => a.Email == Email && a.Password == Password);

@@ -40,7 +40,6 @@ namespace EadTermProject.Controllers
 
         public ActionResult Add(int Id)
         {
-            int UserId = (int)Session["UserId"];
             int cId = (int)Session["Class"];
             EnrollmentRepository.Add(Id, cId);
             return RedirectToAction("AddMember", "Teacher");
@@ -56,10 +55,9 @@ namespace EadTermProject.Controllers
 
         public ActionResult Remove(int Id)
         {
-            int UserId = (int)Session["UserId"];
             int cId = (int)Session["Class"];
             EnrollmentRepository.Remove(Id, cId);
-            return Redirect("/Teacher/Class?Id=" + cId.ToString());
+            return Redirect("/Teacher/Class?Id=" + cId);
         }
 
         public ActionResult SaveClass(Class c)
@@ -104,7 +102,7 @@ namespace EadTermProject.Controllers
             }
             catch (System.Exception e)
             {
-                TempData["Message"] = "ERROR:" + e.Message.ToString();
+                TempData["Message"] = "ERROR:" + e.Message;
             }
             return Redirect("/Teacher/Class?Id=" + p.ClassId);
         }
